@@ -51,12 +51,13 @@ public static class Physics2D {
 
 	internal static void Step() {
 		var all = Live();
+		var body = all.ToDictionary(c => c, c => c.body);
 		foreach (var rb in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList()) {
 			rb.velocity.y -= 9.81f * rb.gravityScale * Time.deltaTime;
 			rb.transform.Translate(rb.velocity * Time.deltaTime);
 			// A body in a solid collider that has no body is pushed out along the shallower axis.
-			foreach (var c in all.Where(c => !c.isTrigger && c.body == rb))
-				foreach (var s in all.Where(s => !s.isTrigger && s.body == null)) {
+			foreach (var c in all.Where(c => !c.isTrigger && body[c] == rb))
+				foreach (var s in all.Where(s => !s.isTrigger && body[s] == null)) {
 					var o = Overlap(c, s);
 					var d = c.transform.position - s.transform.position;
 					if (o.x <= 0 || o.y <= 0) continue;
@@ -74,7 +75,7 @@ public static class Physics2D {
 		for (int i = 0; i < all.Count; i++)
 			for (int j = i + 1; j < all.Count; j++) {
 				var o = Overlap(all[i], all[j]);
-				if ((all[i].body || all[j].body) && all[i].body != all[j].body && o.x > -0.01f && o.y > -0.01f) now.Add((all[i], all[j]));
+				if ((body[all[i]] || body[all[j]]) && body[all[i]] != body[all[j]] && o.x > -0.01f && o.y > -0.01f) now.Add((all[i], all[j]));
 			}
 		foreach (var p in now) Tell(p, contacts.Contains(p) ? "Stay" : "Enter");
 		foreach (var p in contacts.Where(p => !now.Contains(p)).ToList()) Tell(p, "Exit");
