@@ -66,7 +66,7 @@ public static partial class Game {
 		foreach (var o in Engine.objects.Where(o => o.activeInHierarchy)) {
 			var p = o.transform.position;
 			var line = $"{o.name} ({p.x:0.00}, {p.y:0.00})";
-			foreach (var f in o.GetComponent<Animator>()?.parameters.Where(f => f.Value) ?? Enumerable.Empty<KeyValuePair<string, bool>>()) line += " " + f.Key;
+			foreach (var f in o.GetComponents<Animator>().SelectMany(a => a.parameters).Where(f => f.Value)) line += " " + f.Key;
 			if (o.GetComponent<SpriteRenderer>()?.enabled == false) line += " hidden";
 			foreach (var b in o.GetComponents<Behaviour>().Where(b => !b.enabled)) line += " off:" + b.GetType().Name;
 			if (!shown.TryGetValue(o, out var old) || old != line) Console.WriteLine(line);
