@@ -49,9 +49,9 @@ public class playerControl : MonoBehaviour {
 
 		enableJumping = true;
 		enableMoving = true;
-		// shootingDirection starts at 0 until the first flip, so an early shot does not move and
-		// the pull ray has zero length.
+		// The player starts facing left, so shots and the pull ray start aimed left.
 		facingRight = false;
+		shootingDirection = -1;
 		bgm = GetComponent<AudioSource> ();
 	}
 	

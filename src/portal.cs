@@ -7,6 +7,7 @@ public class portal : MonoBehaviour {
 	public float offset;
 	public float lockTime;
 	private GameObject collidingObject;
+	private GameObject lockedPlayer;
 		
 	public GameObject wall;
 
@@ -84,6 +85,7 @@ public class portal : MonoBehaviour {
 	/// </summary>
 	public void lockPlayer() {
 		if (collidingObject.tag == "Player") {
+						lockedPlayer = collidingObject;
 
 						collidingObject.GetComponent<playerControl> ().teleport ();
 
@@ -96,7 +98,17 @@ public class portal : MonoBehaviour {
 	}
 
 	void playerEnable(){
-		collidingObject.GetComponent<playerControl> ().enabled = true;
+		lockedPlayer.GetComponent<playerControl> ().enabled = true;
+		lockedPlayer = null;
+	}
+
+	/// <summary>
+	/// A portal that goes within lockTime gives the locked player control back then.
+	/// </summary>
+	void OnDestroy(){
+		if (lockedPlayer != null) {
+			playerEnable ();
+		}
 	}
 
 	/* this method is to tag the portal into differnet tag first to avoid destroy the new one and then identify and destroy the old portal*/
@@ -120,10 +132,12 @@ public class portal : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The wall's collider is turned back on before the portal goes.
+	/// The wall's collider is turned back on before the portal goes, and this script stops so its
+	/// last Update cannot turn it off again.
 	/// </summary>
 	public void detachWall(){
 		wall.GetComponent<Collider2D> ().enabled = true;
+		enabled = false;
 		Destroy (gameObject);
 	}
 }

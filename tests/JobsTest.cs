@@ -136,8 +136,8 @@ public class JobsTest {
 		Assert.Empty(Portals("portal_1"));
 		Assert.Equal(0, Heard("sound door"));
 		Assert.False(Flag("door", "opening"));
-		// Before the first turn the shot has no direction, and it is gone after 5 s.
-		Level1("tap pink", "wait 4.9");
+		// Level 2 holds nothing that stops a shot, and it is gone after 5 s.
+		Play("2", intro.Append("tap pink").Append("wait 4.9").ToArray());
 		Assert.NotNull(Find("pinkShot(Clone)"));
 		Run("wait 0.2");
 		Assert.Null(Find("pinkShot(Clone)"));
@@ -164,6 +164,16 @@ public class JobsTest {
 		Assert.False(Player.enabled);
 		Run("stick 0 0", "wait 0.5");
 		Assert.True(Player.enabled);
+		// The portal it came through is replaced within lockTime, as a shot would on its wall.
+		Run("stick -1 0", "wait 0.5");
+		Assert.False(Player.enabled);
+		Get<portableWall>("wallB").generatePortal_2();
+		Run("stick 0 0", "wait 0.5");
+		Assert.True(Player.enabled);
+		// The blue portal moves to wall B, which drops pink: wall A, left with none, shuts again.
+		Get<portableWall>("wallB").generatePortal_1();
+		Run("wait 0.1");
+		Assert.True(Get<Collider2D>("wallA").enabled);
 	}
 
 	[Fact]

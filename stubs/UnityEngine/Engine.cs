@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not the engine): the frame loop, messages by name, Invoke, deferred
-// Destroy and scene loading handed to the host; what a person would see or hear is printed.
+// Destroy with OnDestroy, and scene loading handed to the host; what a person would see or hear is
+// printed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,6 +75,8 @@ public static class Engine {
 		foreach (var o in destroyQueue.ToList()) {
 			o.transform.parent = null;
 			foreach (var t in o.transform.Descendants().Append(o.transform)) {
+				if (!t.gameObject.destroyed)
+					foreach (var m in t.gameObject.components.OfType<MonoBehaviour>().Where(m => m.awoken)) Send(m, "OnDestroy");
 				t.gameObject.destroyed = true;
 				objects.Remove(t.gameObject);
 			}
