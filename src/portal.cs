@@ -98,17 +98,17 @@ public class portal : MonoBehaviour {
 	}
 
 	void playerEnable(){
-		lockedPlayer.GetComponent<playerControl> ().enabled = true;
-		lockedPlayer = null;
+		if (lockedPlayer != null) {
+			lockedPlayer.GetComponent<playerControl> ().enabled = true;
+			lockedPlayer = null;
+		}
 	}
 
 	/// <summary>
 	/// A portal that goes within lockTime gives the locked player control back then.
 	/// </summary>
 	void OnDestroy(){
-		if (lockedPlayer != null) {
-			playerEnable ();
-		}
+		playerEnable ();
 	}
 
 	/* this method is to tag the portal into differnet tag first to avoid destroy the new one and then identify and destroy the old portal*/
