@@ -137,7 +137,7 @@ public class JobsTest {
 		Assert.Equal(0, Heard("sound door"));
 		Assert.False(Flag("door", "opening"));
 		// Level 2 holds nothing that stops a shot, and it is gone after 5 s.
-		Play("2", intro.Append("tap pink").Append("wait 4.9").ToArray());
+		Play("2", intro.Concat(new[] { "tap pink", "wait 4.9" }).ToArray());
 		Assert.NotNull(Find("pinkShot(Clone)"));
 		Run("wait 0.2");
 		Assert.Null(Find("pinkShot(Clone)"));
