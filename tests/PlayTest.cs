@@ -6,8 +6,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job of ../shared/jobs.md played through the example host, as a player types it.
-public class JobsTest {
+// The game played through the example host, as a player types it.
+public class PlayTest {
 	static StringWriter said;
 	static readonly string[] intro = { "wait 2.1", "send intro initial", "send intro destroy" };
 	static readonly string[] toLedge = { "stick 1 0", "wait 1.4", "stick 0 1", "wait 2", "stick 1 0", "wait 0.2", "stick 0 0", "wait 0.5" };
@@ -30,7 +30,7 @@ public class JobsTest {
 	static GameObject[] Portals(string tag) => Engine.objects.Where(o => o.tag == tag && o.activeInHierarchy).ToArray();
 
 	[Fact]
-	public void J1_LogoSetsTheScreenAndOpensTheMenuButTheFinalSceneDoesNot() {
+	public void LogoSetsTheScreenAndOpensTheMenuButTheFinalSceneDoesNot() {
 		Play("Logo", "wait 1.9");
 		Assert.Equal(1, Heard("screen 1280x800 fullscreen 60 Hz"));
 		Assert.Equal(1.78f, Camera.main.aspect);
@@ -42,7 +42,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J2_StartButtonPlaysMusicRaisesTheListAndTitleAndHidesItself() {
+	public void StartButtonPlaysMusicRaisesTheListAndTitleAndHidesItself() {
 		Play("Menu", "tap start", "wait 3");
 		Assert.Equal(1, Heard("sound bgm"));
 		Assert.InRange(At("levelList").y, 295, 300);
@@ -52,7 +52,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J3_LevelButtonClicksAndLoadsItsLevel() {
+	public void LevelButtonClicksAndLoadsItsLevel() {
 		Play("Menu", "tap level2");
 		Assert.Equal(1, Heard("sound click"));
 		Assert.Equal(1, Heard("scene 2 loads"));
@@ -60,7 +60,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J4_CoverGoesAfterTwoSecondsAndThePlayerAndTitleShow() {
+	public void CoverGoesAfterTwoSecondsAndThePlayerAndTitleShow() {
 		Play("1", "wait 1.9");
 		Assert.Null(Find("player"));
 		Assert.NotNull(Find("cover"));
@@ -71,7 +71,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J5_IntroShowsThePlayerThenGivesOrWithholdsControl() {
+	public void IntroShowsThePlayerThenGivesOrWithholdsControl() {
 		Play("1", "wait 2.1");
 		Assert.False(Get<SpriteRenderer>("player").enabled);
 		Run("send intro initial");
@@ -88,7 +88,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J6_StickWalksAndFlipsThePlayerAndLettingGoStopsIt() {
+	public void StickWalksAndFlipsThePlayerAndLettingGoStopsIt() {
 		Level1("stick 1 0", "wait 1");
 		Assert.InRange(At("player").x, 4.9, 5.1);
 		Assert.True(Find("player").transform.localScale.x < 0);
@@ -102,7 +102,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J7_JumpOnceUntilTheFeetTouchAgain() {
+	public void JumpOnceUntilTheFeetTouchAgain() {
 		Level1("tap jump");
 		Assert.Equal(1, Heard("sound jump"));
 		Assert.InRange(Get<Rigidbody2D>("player").velocity.y, 7.5, 8);
@@ -116,7 +116,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J8_ShotMakesAPortalOnAPortableWallAndLeavesAHit() {
+	public void ShotMakesAPortalOnAPortableWallAndLeavesAHit() {
 		Level1(toLedge.Append("tap blue").ToArray());
 		Assert.True(Flag("player", "isShooting"));
 		Assert.Equal(1, Heard("sound shoot"));
@@ -130,7 +130,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J8_ShotsStopOnlyOnLayer8AndNoDoorOrPortalTakesThemForThePlayer() {
+	public void ShotsStopOnlyOnLayer8AndNoDoorOrPortalTakesThemForThePlayer() {
 		Level1("stick 1 0", "stick 0 0", "tap blue", "wait 2.5");
 		Assert.InRange(At("hitBlue(Clone)").x, 31, 31.6);
 		Assert.Empty(Portals("portal_1"));
@@ -144,7 +144,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J8_AWallHoldsOnePortalAndAColourStandsOnce() {
+	public void AWallHoldsOnePortalAndAColourStandsOnce() {
 		Level1(toLedge.Concat(new[] { "tap blue", "wait 0.5", "stick -1 0", "stick 0 0", "tap blue", "wait 2" }).ToArray());
 		Assert.Equal(-12.5f, Assert.Single(Portals("portal_1")).transform.position.x);
 		Assert.True(Get<Collider2D>("wallA").enabled);
@@ -154,7 +154,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J9_WalkingIntoAPortalComesOutOfTheOther() {
+	public void WalkingIntoAPortalComesOutOfTheOther() {
 		Level1(toLedge.Concat(new[] { "tap blue", "stick -1 0", "stick 0 0", "tap pink", "wait 2" }).ToArray());
 		Assert.False(Get<Collider2D>("wallA").enabled);
 		Assert.False(Get<Collider2D>("wallB").enabled);
@@ -177,7 +177,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J10_PushingIsOnOnlyWithAGrabbableJustAhead() {
+	public void PushingIsOnOnlyWithAGrabbableJustAhead() {
 		Level1("stick -1 0", "wait 0.3");
 		Assert.False(Flag("player", "isPushing"));
 		Run("wait 0.5");
@@ -187,7 +187,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J11_LadderClimbsHoldsAndGivesControlBack() {
+	public void LadderClimbsHoldsAndGivesControlBack() {
 		Level1("stick 1 0", "wait 1.4", "stick 0 1", "wait 0.5");
 		Assert.True(Flag("player", "isCliming"));
 		Assert.False(Flag("player", "isWalking"));
@@ -203,7 +203,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J12_PlateRaisesTheLiftWhileThePlayerStandsOnIt() {
+	public void PlateRaisesTheLiftWhileThePlayerStandsOnIt() {
 		Level1("stick 1 0", "wait 3.4", "stick 0 0", "wait 1.5");
 		Assert.Equal(1, Heard("sound plate"));
 		Assert.True(Flag("plate", "triggered"));
@@ -215,14 +215,14 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J13_BrickHoldsThePlayerAtItsHeight() {
+	public void BrickHoldsThePlayerAtItsHeight() {
 		Level1("stick 1 0", "wait 4.5", "tap jump", "wait 0.1");
 		Assert.True(Heard("adjusting") > 0);
 		Assert.InRange(At("player").y, 0.85, 0.95);
 	}
 
 	[Fact]
-	public void J14_CameraClosesATenthOfTheGapEachStep() {
+	public void CameraClosesATenthOfTheGapEachStep() {
 		Level1("stick 1 0", "wait 1", "stick 0 0", "wait 0.1");
 		Assert.Equal(1, Heard("screen 1280x800 fullscreen 60 Hz"));
 		Assert.Equal(1.78f, Camera.main.aspect);
@@ -234,7 +234,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J15_FallingIntoThePitReloadsTheLevel() {
+	public void FallingIntoThePitReloadsTheLevel() {
 		Level1("stick -1 0", "tap jump", "wait 2");
 		Assert.Equal(1, Heard("sound end"));
 		Assert.False(Get<cameraFollowing>("camera").enabled);
@@ -244,7 +244,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J16_DoorOpensClosesAndLeadsToTheNextLevel() {
+	public void DoorOpensClosesAndLeadsToTheNextLevel() {
 		Level1("stick 1 0", "wait 3.4", "tap jump", "wait 1.7", "stick 0 0");
 		Assert.Equal(1, Heard("sound door"));
 		Assert.True(Flag("door", "opening"));
@@ -256,7 +256,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J17_FinaleSwapsTheMusicAndWalksThePlayerRight() {
+	public void FinaleSwapsTheMusicAndWalksThePlayerRight() {
 		Play("2", intro.Concat(new[] { "stick 1 0", "wait 1.2" }).ToArray());
 		Assert.Equal(1, Heard("sound finale"));
 		float x = At("player").x;
@@ -267,7 +267,7 @@ public class JobsTest {
 	}
 
 	[Fact]
-	public void J18_ReplayReloadsTheLevelAndBackOpensTheMenu() {
+	public void ReplayReloadsTheLevelAndBackOpensTheMenu() {
 		Level1("tap replay");
 		Assert.Equal(1, Heard("sound click"));
 		Assert.Equal(2, Heard("scene 1 loads"));
