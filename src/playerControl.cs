@@ -33,7 +33,7 @@ public class playerControl : MonoBehaviour {
 	public float distance;
 
 	/* Sound Effect */
-	private AudioSource bgm;
+	private AudioSource soundEffect;
 	public AudioClip jumpSound;
 	public AudioClip shootSound;
 	public AudioClip tele;
@@ -52,7 +52,7 @@ public class playerControl : MonoBehaviour {
 		// The player starts facing left, so shots and the pull ray start aimed left.
 		facingRight = false;
 		shootingDirection = -1;
-		bgm = GetComponent<AudioSource> ();
+		soundEffect = GetComponent<AudioSource> ();
 	}
 	
 	// using fixed update for more stable performance.
@@ -74,8 +74,8 @@ public class playerControl : MonoBehaviour {
 	}
 
 	public void teleport(){
-		bgm.clip = tele;
-		bgm.Play ();
+		soundEffect.clip = tele;
+		soundEffect.Play ();
 	}
 
 	/* update the raycast */
@@ -101,22 +101,22 @@ public class playerControl : MonoBehaviour {
 	/* shooting the lazer to create portal */
 	public void shoot(int index){
 		anim.SetBool ("isShooting", true);
-		bgm.clip = shootSound;
-		bgm.Play ();
+		soundEffect.clip = shootSound;
+		soundEffect.Play ();
 		if (index == 1) {
 						lazer = Lazer_1;
 				} else {
 						lazer = Lazer_2;
 				}
-		GameObject shoot = Instantiate (lazer);
-		shoot.transform.position = portalGun.transform.position;
-		shoot.GetComponent<lazer>().initiate (shootingDirection);
+		GameObject shot = Instantiate (lazer);
+		shot.transform.position = portalGun.transform.position;
+		shot.GetComponent<lazer>().initiate (shootingDirection);
 	}
 
 	public void jump(){
 		if (enableJumping) {
-			bgm.clip = jumpSound;
-			bgm.Play ();
+			soundEffect.clip = jumpSound;
+			soundEffect.Play ();
 			// Jumping stays blocked until groundDetection calls enableJump.
 			enableJumping = false;
 			// jumpForce is scaled by 100, so a value of 5 adds a force of 500.
@@ -126,8 +126,7 @@ public class playerControl : MonoBehaviour {
 	}
 	
 	private void move() { 
-		// "< -0" is the same as "< 0", so any non-zero horizontal value moves the player.
-		if (joystick.horizontal() > 0 || joystick.horizontal() < -0) {
+		if (joystick.horizontal() > 0 || joystick.horizontal() < 0) {
 			setShootingAnimationFalse();
 			flip(joystick.horizontal());
 
